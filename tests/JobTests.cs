@@ -68,11 +68,16 @@ public class JobTests : IDisposable
     }
 
     /// <summary>
-    /// Clicks the control with this caption and answers the dialogs it opens, in turn, with the steps.
+    /// Clicks the bar's control with this caption, or the item, and answers the dialogs it opens, in turn, with the steps.
     /// Gives what came up: a message box's text, or the type name of a form that no step was left for
     /// (closed at once).
     /// </summary>
     List<string> Click(string caption, params Action<Form>[] steps)
+    {
+        return Click(Items(host.Controls.OfType<ToolStrip>()).First(i => i.Text == caption), steps);
+    }
+
+    List<string> Click(ToolStripItem item, params Action<Form>[] steps)
     {
         List<string> seen = new List<string>();
         Queue<Action<Form>> answers = new Queue<Action<Form>>(steps);
@@ -95,14 +100,16 @@ public class JobTests : IDisposable
             }
             else
             {
+                // Answered from the message loop, not in the tick: Mono does not tick a timer again
+                // while its Tick runs, and the answer may open a message box.
                 seen.Add(top.GetType().Name);
-                answers.Dequeue()(top);
+                top.BeginInvoke(answers.Dequeue(), top);
             }
         };
         timer.Start();
         try
         {
-            Items(host.Controls.OfType<ToolStrip>().Concat(new[] { host.Grid.ContextMenuStrip })).First(i => i.Text == caption).PerformClick();
+            item.PerformClick();
         }
         finally
         {
@@ -190,5 +197,117 @@ public class JobTests : IDisposable
         for (int i = 0; i < 100 && !File.Exists(program + ".opened"); i++)
             Thread.Sleep(50);
         Assert.True(File.Exists(program + ".opened"));
+    }
+
+    [Fact]
+    public void SettingsLogsInAndSavesTheProfile()
+    {
+        StartGateway(10);
+        Start();
+        Assert.Equal(new[] { "frmSettings" }, LogIn());
+        Settings.Default.Reload();
+        Assert.NotEqual("", Settings.Default.SMSProfileID);
+    }
+
+    [Fact]
+    public void SettingsRefusesAWrongPasswordAndAnEmptyUserName()
+    {
+        StartGateway(10);
+        Start();
+        Assert.Equal(new[] { "frmSettings", "Wrong user name or password.", "frmSettings" }, LogIn("wrong"));
+        Assert.Equal(new[] { "frmSettings", "Please enter your user name.", "frmSettings" }, LogIn("secret", ""));
+        Settings.Default.Reload();
+        Assert.Equal("", Settings.Default.SMSProfileID);
+    }
+
+    [Fact]
+    public void SendSMSFromTheContextMenuDeliversToTheSelectedNumbers()
+    {
+        StartGateway(10);
+        Start();
+        LogIn();
+        host.Grid[0, 0].Value = 923001234567.0;
+        host.Grid[0, 1].Value = 923001234568.0;
+        Select("A1", "A2");
+        Assert.Equal(new[] { "frmCompose", "2 message(s) sent. Credits left: 8." }, Click(host.Grid.ContextMenuStrip.Items[0], Fill("txtMessage", "Hello", "btnSend")));
+        Assert.Equal(new[] { "923001234567\tHello", "923001234568\tHello" }, Delivered(2));
+    }
+
+    [Fact]
+    public void SendSMSFromTheContextMenuWithNoSelectionAsksForARange()
+    {
+        Start();
+        Select();
+        Assert.Equal(new[] { "Please select a Range in Excel and choose this option." }, Click(host.Grid.ContextMenuStrip.Items[0]));
+    }
+
+    [Fact]
+    public void SendSMSThatTheCreditsDoNotCoverIsRefused()
+    {
+        StartGateway(1);
+        Start();
+        LogIn();
+        host.Grid[1, 0].Value = 923001234567.0;
+        host.Grid[1, 1].Value = "923001234568";
+        Select("B1", "B2", "B3");
+        Assert.Equal(new[] { "frmCompose", "Not enough credits: 2 needed, 1 left.", "frmCompose" }, Click(host.Grid.ContextMenuStrip.Items[0], Fill("txtMessage", "Hello", "btnSend"), Fill("btnCancel")));
+        Assert.Empty(Delivered(0));
+    }
+
+    [Fact]
+    public void CheckBalanceShowsTheCreditsAfreshEachTime()
+    {
+        StartGateway(10);
+        Start();
+        LogIn();
+        string balance = null;
+        Action<Form> read = form => { balance = form.Controls["lblBalance"].Text; Fill("btnOK")(form); };
+        Click("Check Balance", read);
+        Assert.Equal("Credits left: 10", balance);
+        host.Grid[0, 0].Value = 923001234567.0;
+        Select("A1");
+        Click("Send SMS", Fill("txtMessage", "Hello", "btnSend"));
+        Click("Check Balance", read);
+        Assert.Equal("Credits left: 9", balance);
+    }
+
+    [Fact]
+    public void CheckBalanceWithNoProfileOpensSettingsAndCancelEndsIt()
+    {
+        Start();
+        Assert.Equal(new[] { "frmSettings" }, Click("Check Balance", Fill("btnCancel")));
+    }
+
+    [Fact]
+    public void ChangePasswordChangesTheOneThatLogsIn()
+    {
+        StartGateway(10);
+        Start();
+        LogIn();
+        Assert.Equal(new[] { "frmChangePassword", "Your password has been changed." }, Click("Change Password", Fill("txtOldPassword", "secret", "txtNewPassword", "new", "txtConfirmPassword", "new", "btnOK")));
+        Assert.Equal(new[] { "frmSettings", "Wrong user name or password.", "frmSettings" }, LogIn("secret"));
+        Assert.Equal(new[] { "frmSettings" }, LogIn("new"));
+    }
+
+    [Fact]
+    public void ChangePasswordRefusesAMismatchAndAWrongOldPassword()
+    {
+        StartGateway(10);
+        Start();
+        LogIn();
+        Assert.Equal(new[] { "frmChangePassword", "The new password and its confirmation do not match.", "frmChangePassword", "The old password is wrong.", "frmChangePassword" },
+            Click("Change Password", Fill("txtOldPassword", "secret", "txtNewPassword", "new", "txtConfirmPassword", "other", "btnOK"), Fill("txtOldPassword", "wrong", "txtConfirmPassword", "new", "btnOK"), Fill("btnCancel")));
+        Assert.Equal(new[] { "frmSettings" }, LogIn("secret"));
+    }
+
+    [Fact]
+    public void GenerateNumbersFillsTheColumnFromTheActiveCell()
+    {
+        Start();
+        host.Grid.CurrentCell = host.Grid[1, 1];
+        Assert.Equal(new[] { "frmGenerateNumbers", "Please enter how many numbers to generate (1 or more).", "frmGenerateNumbers" }, Click("Generate Numbers", Fill("txtFirstNumber", "923001234567", "txtCount", "0", "btnOK"), Fill("btnCancel")));
+        Assert.All(Enumerable.Range(0, 5), row => Assert.Null(host.Grid[1, row].Value));
+        Click("Generate Numbers", Fill("txtFirstNumber", "923001234567", "txtCount", "3", "btnOK"));
+        Assert.Equal(new object[] { null, 923001234567.0, 923001234568.0, 923001234569.0, null }, Enumerable.Range(0, 5).Select(row => host.Grid[1, row].Value));
     }
 }

@@ -19,7 +19,7 @@ namespace ExcelHost
 {
     public class HostForm : Form, Excel._Application
     {
-        public readonly DataGridView Grid = new DataGridView { Dock = DockStyle.Fill, ColumnCount = 8, RowCount = 20, AllowUserToAddRows = false };
+        public readonly DataGridView Grid = new Sheet { Dock = DockStyle.Fill, ColumnCount = 8, RowCount = 20, AllowUserToAddRows = false };
         public readonly List<ADXAddinModule> Modules = new List<ADXAddinModule>();
 
         [STAThread]
@@ -121,6 +121,16 @@ namespace ExcelHost
         public Excel.Range ActiveCell
         {
             get { return new GridRange(Grid, new[] { Grid.CurrentCell }); }
+        }
+    }
+
+    /// <summary>A grid whose right click keeps the selection, as Excel's does, for the cell context menu.</summary>
+    class Sheet : DataGridView
+    {
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Right)
+                base.OnMouseDown(e);
         }
     }
 

@@ -12,12 +12,14 @@ using System.Web;
 
 class SmsGateway
 {
-    static string user, password, profile = Guid.NewGuid().ToString("N");
+    static string user, password, profile;
     static int credits;
 
     static void Main(string[] args)
     {
         user = args[1];
+        // The same account keeps its profile id across restarts, as the real gateway's does.
+        profile = Convert.ToBase64String(Encoding.UTF8.GetBytes(user));
         password = args[2];
         credits = int.Parse(args[3]);
         HttpListener listener = new HttpListener();
