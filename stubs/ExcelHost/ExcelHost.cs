@@ -82,7 +82,7 @@ namespace ExcelHost
                 {
                     if (cell != null)
                         cell.OnBeforeAddControls();
-                    Grid.ContextMenuStrip.Items.AddRange(component.Controls.Where(c => c.Visible).Select(Item).ToArray());
+                    Grid.ContextMenuStrip.Items.AddRange(Items(component.Controls));
                 }
                 else if (component is ADXCommandBar && cell == null && version < 12)
                 {
@@ -96,8 +96,14 @@ namespace ExcelHost
         {
             ToolStrip bar = name == "Worksheet Menu Bar" ? new MenuStrip() : new ToolStrip();
             bar.Items.Add(name);
-            bar.Items.AddRange(controls.Where(c => c.Visible).Select(Item).ToArray());
+            bar.Items.AddRange(Items(controls));
             Controls.Add(bar);
+        }
+
+        /// <summary>Menu items for the visible controls; hidden ones are left out.</summary>
+        ToolStripItem[] Items(IEnumerable<ADXComponent> controls)
+        {
+            return controls.Where(c => c.Visible).Select(Item).ToArray();
         }
 
         /// <summary>A menu item for a button, or for a popup with its visible controls.</summary>
@@ -105,7 +111,7 @@ namespace ExcelHost
         {
             ToolStripMenuItem item = new ToolStripMenuItem(control.Caption);
             if (control is ADXCommandBarPopup)
-                item.DropDownItems.AddRange(control.Controls.Where(c => c.Visible).Select(Item).ToArray());
+                item.DropDownItems.AddRange(Items(control.Controls));
             else if (control is ADXRibbonButton)
                 item.Click += (sender, e) => ((ADXRibbonButton)control).PerformClick();
             else
