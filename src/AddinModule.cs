@@ -651,7 +651,7 @@ namespace ExcelSMS2015 {
         private void tabChangePassword_OnClick(object sender, IRibbonControl control, bool pressed) { ChangePassword(); }
 
         //when ribbon's generate numbers button is clicked
-        private void tabGenerateNumbers_OnClick(object sender, IRibbonControl control, bool pressed) { ExcelSMS.Forms.frmGenerateNumbers frm = new ExcelSMS.Forms.frmGenerateNumbers(); frm.ShowDialog(); }
+        private void tabGenerateNumbers_OnClick(object sender, IRibbonControl control, bool pressed) { ExcelSMS.Forms.frmGenerateNumbers frm = new ExcelSMS.Forms.frmGenerateNumbers(); frm.ShowDialog(); frm.Dispose(); }
 
         //when ribbon's support button is clicked
         private void tabSupport_OnClick(object sender, IRibbonControl control, bool pressed) { WebApplicaton(); }
@@ -675,7 +675,7 @@ namespace ExcelSMS2015 {
         private void mnuSettings_Click(object sender) { Login(); }
 
         //when generate numbers menu is clicked for Excel 2003
-        private void mnuGenerateNumbers_Click(object sender) { ExcelSMS.Forms.frmGenerateNumbers frm = new ExcelSMS.Forms.frmGenerateNumbers(); frm.ShowDialog(); }
+        private void mnuGenerateNumbers_Click(object sender) { ExcelSMS.Forms.frmGenerateNumbers frm = new ExcelSMS.Forms.frmGenerateNumbers(); frm.ShowDialog(); frm.Dispose(); }
 
         //when website menu is clicked for Excel 2003
         private void mnuHome_Click(object sender) { WebApplicaton(); }
@@ -696,7 +696,7 @@ namespace ExcelSMS2015 {
         private void btnSettings_Click(object sender) { Login(); }
 
         //when generate numbers button is clicked for Excel 2003
-        private void btnGenerateNumbers_Click(object sender) { ExcelSMS.Forms.frmGenerateNumbers frm = new ExcelSMS.Forms.frmGenerateNumbers(); frm.ShowDialog(); }
+        private void btnGenerateNumbers_Click(object sender) { ExcelSMS.Forms.frmGenerateNumbers frm = new ExcelSMS.Forms.frmGenerateNumbers(); frm.ShowDialog(); frm.Dispose(); }
 
         //when support button is clicked for Excel 2003
         private void btnSupport_Click(object sender) { WebApplicaton(); }
@@ -748,7 +748,7 @@ namespace ExcelSMS2015 {
             try
             {
                 // The password form is built before the login check, so it is created even when
-                // the user then cancels the login.
+                // the user then cancels the login; it is disposed either way.
                 frmChangePassword frm = new frmChangePassword();
                 if (string.IsNullOrEmpty(Properties.Settings.Default.SMSProfileID))
                 {
@@ -761,6 +761,7 @@ namespace ExcelSMS2015 {
                 {
                     frm.ShowDialog();
                 }
+                frm.Dispose();
             }
             catch (Exception)
             {
@@ -782,7 +783,10 @@ namespace ExcelSMS2015 {
                     if (Login() == DialogResult.OK)
                     {
                         // A new frmCompose is built on every call so the range passed in is the
-                        // one used; reusing the old form would keep the previous selection.
+                        // one used; reusing the old form would keep the previous selection. The old
+                        // form is disposed before it is replaced.
+                        if (fCompose != null)
+                            fCompose.Dispose();
                         fCompose = null;
                         fCompose = new frmCompose(range);
                         fCompose.ShowDialog();
@@ -790,6 +794,8 @@ namespace ExcelSMS2015 {
                 }
                 else
                 {
+                    if (fCompose != null)
+                        fCompose.Dispose();
                     fCompose = null;
                     fCompose = new frmCompose(range);
                     fCompose.ShowDialog();
@@ -813,6 +819,8 @@ namespace ExcelSMS2015 {
                 {
                     if (Login() == DialogResult.OK)
                     {
+                        if (fCompose != null)
+                            fCompose.Dispose();
                         fCompose = null;
                         fCompose = new frmCompose();
                         fCompose.ShowDialog();
@@ -820,6 +828,8 @@ namespace ExcelSMS2015 {
                 }
                 else
                 {
+                    if (fCompose != null)
+                        fCompose.Dispose();
                     fCompose = null;
                     fCompose = new frmCompose();
                     fCompose.ShowDialog();
