@@ -42,8 +42,8 @@ namespace ExcelSMS2015 {
         private ADXRibbonButton tabCheckBalance;
         private ADXRibbonButton tabChangePassword;
         private ADXRibbonButton tabGenerateNumbers;
-        private ADXRibbonGroup tabSettings;
-        private ADXRibbonButton tab2Settings;
+        private ADXRibbonGroup adxRibbonGroup3;
+        private ADXRibbonButton tabSettings;
         private ADXRibbonGroup adxRibbonGroup4;
         private ADXRibbonButton tabSupport;
         private ADXRibbonButton tabAbout;
@@ -106,8 +106,8 @@ namespace ExcelSMS2015 {
             tabCheckBalance = new ADXRibbonButton(components);
             tabChangePassword = new ADXRibbonButton(components);
             tabGenerateNumbers = new ADXRibbonButton(components);
-            tabSettings = new ADXRibbonGroup(components);
-            tab2Settings = new ADXRibbonButton(components);
+            adxRibbonGroup3 = new ADXRibbonGroup(components);
+            tabSettings = new ADXRibbonButton(components);
             adxRibbonGroup4 = new ADXRibbonGroup(components);
             tabSupport = new ADXRibbonButton(components);
             tabAbout = new ADXRibbonButton(components);
@@ -376,7 +376,7 @@ namespace ExcelSMS2015 {
             adxRibbonTab1.Caption = "Perfect XL SMS";
             adxRibbonTab1.Controls.Add(adxRibbonGroup1);
             adxRibbonTab1.Controls.Add(adxRibbonGroup2);
-            adxRibbonTab1.Controls.Add(tabSettings);
+            adxRibbonTab1.Controls.Add(adxRibbonGroup3);
             adxRibbonTab1.Controls.Add(adxRibbonGroup4);
             adxRibbonTab1.Id = "adxRibbonTab_7a0c227c6e9942edb25df760ecec4f53";
             adxRibbonTab1.Ribbons = ADXRibbons.msrExcelWorkbook;
@@ -461,24 +461,24 @@ namespace ExcelSMS2015 {
             tabGenerateNumbers.Size = ADXRibbonXControlSize.Large;
             tabGenerateNumbers.OnClick += new ADXRibbonOnAction_EventHandler(tabGenerateNumbers_OnClick);
             // 
+            // adxRibbonGroup3
+            // 
+            adxRibbonGroup3.Caption = "Settings";
+            adxRibbonGroup3.Controls.Add(tabSettings);
+            adxRibbonGroup3.Id = "adxRibbonGroup_f0d0b93649694c87ab5d2f85899baff6";
+            adxRibbonGroup3.ImageTransparentColor = System.Drawing.Color.Transparent;
+            adxRibbonGroup3.Ribbons = ADXRibbons.msrExcelWorkbook;
+            // 
             // tabSettings
             // 
             tabSettings.Caption = "Settings";
-            tabSettings.Controls.Add(tab2Settings);
-            tabSettings.Id = "adxRibbonGroup_f0d0b93649694c87ab5d2f85899baff6";
+            tabSettings.Id = "adxRibbonButton_7fec15251653449baf932a7a0fad3c7b";
+            tabSettings.Image = 8;
+            tabSettings.ImageList = imageList64;
             tabSettings.ImageTransparentColor = System.Drawing.Color.Transparent;
             tabSettings.Ribbons = ADXRibbons.msrExcelWorkbook;
-            // 
-            // tab2Settings
-            // 
-            tab2Settings.Caption = "Settings";
-            tab2Settings.Id = "adxRibbonButton_7fec15251653449baf932a7a0fad3c7b";
-            tab2Settings.Image = 8;
-            tab2Settings.ImageList = imageList64;
-            tab2Settings.ImageTransparentColor = System.Drawing.Color.Transparent;
-            tab2Settings.Ribbons = ADXRibbons.msrExcelWorkbook;
-            tab2Settings.Size = ADXRibbonXControlSize.Large;
-            tab2Settings.OnClick += new ADXRibbonOnAction_EventHandler(tab2Settings_OnClick);
+            tabSettings.Size = ADXRibbonXControlSize.Large;
+            tabSettings.OnClick += new ADXRibbonOnAction_EventHandler(tabSettings_OnClick);
             // 
             // adxRibbonGroup4
             // 
@@ -657,7 +657,7 @@ namespace ExcelSMS2015 {
         private void tabSupport_OnClick(object sender, IRibbonControl control, bool pressed) { WebApplicaton(); }
 
         //when ribbon's settings button is clicked
-        private void tab2Settings_OnClick(object sender, IRibbonControl control, bool pressed) { Login(); }
+        private void tabSettings_OnClick(object sender, IRibbonControl control, bool pressed) { Login(); }
 
         //when ribbon's about us button is clicked
         private void tabAbout_OnClick(object sender, IRibbonControl control, bool pressed) { ExcelSMS.Forms.frmAbout frm = new ExcelSMS.Forms.frmAbout(); frm.Show(); }
