@@ -591,14 +591,11 @@ namespace ExcelSMS2015 {
         }
         private Microsoft.Office.Interop.Excel.Range GetSelectedRange()
         {
-            // HostApplication is cast to the Excel application; this add-in is registered only for
-            // Excel, so the cast is expected to succeed.
-            Microsoft.Office.Interop.Excel._Application excel = HostApplication as Microsoft.Office.Interop.Excel._Application;
+            // ExcelApp is the host as the Excel application; this add-in is registered only for
+            // Excel, so it is expected to be set.
             // Selection is not always a Range (a chart or shape can be selected), so the "as" cast
             // gives null in that case, and the callers check for it.
-            Microsoft.Office.Interop.Excel.Range range = excel.Selection as Microsoft.Office.Interop.Excel.Range;
-
-            return range;
+            return ExcelApp.Selection as Microsoft.Office.Interop.Excel.Range;
         }
         #endregion
         /// <summary>
